@@ -938,7 +938,7 @@ internal partial class Module1
 				else
 				{
 					bound = node;
-					node = *(std.fy**)node;
+					node = *(std.fy**)((byte*)(int)node);
 				}
 			}
 			while (*(sbyte*)((byte*)(int)node + 13) == 0);
