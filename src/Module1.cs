@@ -686,8 +686,10 @@ internal partial class Module1
 		}
 		// The gain brings the third-largest block peak to 26213.6, which is 80% of 32767, so one
 		// or two stray spikes don't set the level. Example: a third peak of 13107 gives a gain of
-		// about 2.
-		float gain = (float)(26213.6f / (double)ceb(p, peaks, blockCount));
+		// about 2. With fewer than three blocks that have sound there is no third peak, and the
+		// samples keep their level.
+		int thirdPeak = ceb(p, peaks, blockCount);
+		float gain = (thirdPeak > 0) ? ((float)(26213.6f / (double)thirdPeak)) : 1f;
 		int index = 0;
 		if (0 < nNumOfSamples)
 		{
@@ -731,7 +733,7 @@ internal partial class Module1
 		{
 			do
 			{
-				short level = (short)Math.Abs(arr[index]);
+				int level = Math.Abs(arr[index]);
 				if (level > first)
 				{
 					third = second;

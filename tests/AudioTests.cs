@@ -60,6 +60,18 @@ public unsafe class AudioTests
 		Assert.Equal(199, samples[3010]);
 		Assert.Equal(32767, samples[4010]);
 		Assert.Equal(-32768, samples[4020]);
+		samples[10] = 1000;
+		Module1.cea(null, samples, 2999);
+		Assert.Equal(1000, samples[10]);
+		short* quiet = (short*)Module1.@new(6000u);
+		quiet[2500] = 100;
+		Module1.cea(null, quiet, 3000);
+		Assert.Equal(100, quiet[2500]);
+		quiet[0] = -32768;
+		quiet[1000] = -32768;
+		quiet[2000] = -32768;
+		Module1.cea(null, quiet, 3000);
+		Assert.Equal(79, quiet[2500]);
 	}
 
 	[Fact]
