@@ -19,8 +19,7 @@ internal partial class Module1
 	internal unsafe static bool bsv(std.bb* p, uint _Newcapacity)
 	{
 		*(int*)p = 0;
-		int* last = (int*)((byte*)(int)p + 4);
-		*last = 0;
+		*(int*)((byte*)(int)p + 4) = 0;
 		*(int*)((byte*)(int)p + 8) = 0;
 		bool result;
 		if (_Newcapacity == 0)
@@ -34,11 +33,10 @@ internal partial class Module1
 			{
 				bst();
 			}
-			CToneSegmentRange* value = bsz((std.be*)p, _Newcapacity);
-			*(int*)p = (int)value;
-			last = (int*)((byte*)(int)p + 4);
-			*last = (int)value;
-			*(int*)((byte*)(int)p + 8) = (int)_Newcapacity * 12 + (int)value;
+			CToneSegmentRange* segments = bsz((std.be*)p, _Newcapacity);
+			*(int*)p = (int)segments;
+			*(int*)((byte*)(int)p + 4) = (int)segments;
+			*(int*)((byte*)(int)p + 8) = (int)_Newcapacity * 12 + (int)segments;
 			result = true;
 		}
 		return result;
@@ -74,7 +72,7 @@ internal partial class Module1
 		}
 		else if (size != 0)
 		{
-			memory = (void*)@new(size);
+			memory = @new(size);
 		}
 		else
 		{
@@ -100,18 +98,12 @@ internal partial class Module1
 	internal unsafe static void* btj(uint _Bytes)
 	{
 		uint size = _Bytes + 35u;
-		uint padded;
 		// If adding 35 wraps past uint.MaxValue, the request is saturated instead of becoming
 		// tiny.
-		if (size > _Bytes)
+		if (size <= _Bytes)
 		{
-			padded = size;
+			size = uint.MaxValue;
 		}
-		else
-		{
-			padded = uint.MaxValue;
-		}
-		size = padded;
 		uint block = (uint)@new(size);
 		uint aligned;
 		if (block != 0)
@@ -141,8 +133,7 @@ internal partial class Module1
 		*(int*)target = *(int*)s;
 		*(int*)((byte*)target + 4) = *(int*)((byte*)(int)s + 4);
 		*(int*)((byte*)target + 8) = *(int*)((byte*)(int)s + 8);
-		int* last = (int*)((byte*)(int)p + 4);
-		*last = *last + 12;
+		*(int*)((byte*)(int)p + 4) += 12;
 	}
 
 	internal unsafe static void btm(CObject* p, CArchive* ar)
@@ -180,8 +171,7 @@ internal partial class Module1
 		{
 			text = *(sbyte**)str;
 		}
-		int converted = cef_string_utf8_to_utf16(text, length, s);
-		return converted != 0;
+		return cef_string_utf8_to_utf16(text, length, s) != 0;
 	}
 
 	internal unsafe static CRuntimeClass* bur()
@@ -317,7 +307,7 @@ internal partial class Module1
 		}
 		else if (size != 0)
 		{
-			memory = (void*)@new(size);
+			memory = @new(size);
 		}
 		else
 		{
@@ -328,8 +318,7 @@ internal partial class Module1
 
 	internal unsafe static void bxp(std.ga* _Al, std.fy* _Ptr)
 	{
-		void* node = (void*)_Ptr;
-		delete(node, 44u);
+		delete(_Ptr, 44u);
 	}
 
 	internal unsafe static void bxs(CWnd* p, CDataExchange* pDX)
@@ -570,7 +559,7 @@ internal partial class Module1
 					if (index != lastLoudIndex && index - lastLoudIndex <= 100 && Math.Abs(sample - lastLoudValue) <= 200)
 					{
 						loudRun++;
-						if (loudRun >= 90.0)
+						if (loudRun >= 90)
 						{
 							loudPops++;
 							loudRun = 0;
@@ -716,7 +705,7 @@ internal partial class Module1
 			}
 			while (index < nNumOfSamples);
 		}
-		cyd((void*)peaks);
+		cyd(peaks);
 	}
 
 	/// <summary>
@@ -893,8 +882,7 @@ internal partial class Module1
 
 	internal static int cgr(int _Mode)
 	{
-		int flags = 0;
-		flags = ((_Mode & 1) != 0) ? flags : 4;
+		int flags = ((_Mode & 1) != 0) ? 0 : 4;
 		if ((_Mode & 2) == 0)
 		{
 			flags |= 2;
@@ -969,11 +957,11 @@ internal partial class Module1
 		{
 			*(sbyte*)((byte*)(int)p + 3392) = 1;
 		}
-		if (*(int*)((byte*)(int)pMsg + 4) == 514)
+		if (message == 514)
 		{
 			*(sbyte*)((byte*)(int)p + 3392) = 0;
 		}
-		if (*(int*)((byte*)(int)pMsg + 4) == 515)
+		if (message == 515)
 		{
 			return 1;
 		}
@@ -1311,8 +1299,7 @@ internal partial class Module1
 	internal unsafe static CSize* cks(CPane* p, CSize* s, int bVertDock)
 	{
 		*(int*)s = 0;
-		int* height = (int*)((byte*)(int)s + 4);
-		*height = 0;
+		*(int*)((byte*)(int)s + 4) = 0;
 		return s;
 	}
 
