@@ -231,10 +231,10 @@ internal partial class Module1
 		bool result;
 		if (*(int*)((byte*)(int)str + 16) == 0)
 		{
-			uint value = (uint)(*(int*)((byte*)(int)p + 4));
-			if (value != 0)
+			uint target = (uint)(*(int*)((byte*)(int)p + 4));
+			if (target != 0)
 			{
-				cef_string_utf16_clear((_cef_string_utf16_t*)value);
+				cef_string_utf16_clear((_cef_string_utf16_t*)target);
 			}
 			result = true;
 		}
@@ -252,12 +252,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void bxa(fv* p)
 	{
-		uint value = (uint)(*(int*)((byte*)(int)p + 4));
-		if (value != 0)
+		uint target = (uint)(*(int*)((byte*)(int)p + 4));
+		if (target != 0)
 		{
 			if (*(sbyte*)((byte*)(int)p + 8) != 0)
 			{
-				cef_string_utf16_clear((_cef_string_utf16_t*)value);
+				cef_string_utf16_clear((_cef_string_utf16_t*)target);
 				delete(*(void**)((byte*)(int)p + 4), 12u);
 			}
 			*(int*)((byte*)(int)p + 4) = 0;
@@ -506,12 +506,12 @@ internal partial class Module1
 
 	internal unsafe static std.ay* ccz(std.ay* p, std.ay* _Right)
 	{
-		sbyte* b = (sbyte*)_Right;
+		sbyte* text = (sbyte*)_Right;
 		if (16u <= (uint)(*(int*)((byte*)(int)_Right + 20)))
 		{
-			b = *(sbyte**)_Right;
+			text = *(sbyte**)_Right;
 		}
-		return ccz(p, b, (uint)(*(int*)((byte*)(int)_Right + 16)));
+		return ccz(p, text, (uint)(*(int*)((byte*)(int)_Right + 16)));
 	}
 
 	/// <summary>
@@ -855,9 +855,9 @@ internal partial class Module1
 
 	internal unsafe static void cfu(std.ee* p)
 	{
-		std.ee* member = (std.ee*)((byte*)(int)p + 80);
-		cgl(member);
-		dcn((std.bi*)member);
+		std.ee* stream = (std.ee*)((byte*)(int)p + 80);
+		cgl(stream);
+		dcn((std.bi*)stream);
 	}
 
 	internal unsafe static void cfw(BranchIO.JSONObject* p)
@@ -867,17 +867,17 @@ internal partial class Module1
 
 	internal unsafe static int cgk(std.ay* p, std.ay* _Right)
 	{
-		sbyte* b = (sbyte*)_Right;
+		sbyte* right = (sbyte*)_Right;
 		if (16u <= (uint)(*(int*)((byte*)(int)_Right + 20)))
 		{
-			b = *(sbyte**)_Right;
+			right = *(sbyte**)_Right;
 		}
-		sbyte* a = (sbyte*)p;
+		sbyte* left = (sbyte*)p;
 		if (16u <= (uint)(*(int*)((byte*)(int)p + 20)))
 		{
-			a = *(sbyte**)p;
+			left = *(sbyte**)p;
 		}
-		return cgy(a, (uint)(*(int*)((byte*)(int)p + 16)), b, (uint)(*(int*)((byte*)(int)_Right + 16)));
+		return cgy(left, (uint)(*(int*)((byte*)(int)p + 16)), right, (uint)(*(int*)((byte*)(int)_Right + 16)));
 	}
 
 	internal static int cgr(int _Mode)
