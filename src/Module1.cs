@@ -108,7 +108,7 @@ internal partial class Module1
 		uint aligned;
 		if (block != 0)
 		{
-			aligned = (block + 35u) & 4294967264u;
+			aligned = (block + 35u) & ~31u;
 			*(int*)((byte*)aligned - 4) = (int)block;
 		}
 		else
@@ -688,13 +688,13 @@ internal partial class Module1
 				int clamped;
 				// Clamping keeps the cast to short from wrapping loud samples to the opposite
 				// sign.
-				if (scaled >= 32767)
+				if (scaled >= short.MaxValue)
 				{
-					clamped = 32767;
+					clamped = short.MaxValue;
 				}
-				else if (scaled <= -32768)
+				else if (scaled <= short.MinValue)
 				{
-					clamped = -32768;
+					clamped = short.MinValue;
 				}
 				else
 				{
@@ -787,7 +787,7 @@ internal partial class Module1
 			}
 			else
 			{
-				hr = (error & 65535u) | 2147942400u;
+				hr = (error & 0xFFFFu) | 0x80070000u;
 			}
 			result = (int)hr;
 		}
@@ -804,7 +804,7 @@ internal partial class Module1
 	/// </summary>
 	internal static void cel(int hr)
 	{
-		if (-2147024882 == hr)
+		if (unchecked((int)0x8007000E) == hr)
 		{
 			AfxThrowMemoryException();
 		}
@@ -1020,8 +1020,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int chw(COwvPool* p, int x)
 	{
-		int small = x - x / 51 * 51;
-		int large = x - x / 325 * 325;
+		int small = x % 51;
+		int large = x % 325;
 		return large * large * 2 + small * small * small * 7 + 886 + x * 9 / 91;
 	}
 
