@@ -258,7 +258,7 @@ internal partial class Module1
 			if (*(sbyte*)((byte*)(int)p + 8) != 0)
 			{
 				cef_string_utf16_clear((_cef_string_utf16_t*)target);
-				delete(*(void**)((byte*)(int)p + 4), 12u);
+				delete((void*)target, 12u);
 			}
 			*(int*)((byte*)(int)p + 4) = 0;
 			*(sbyte*)((byte*)(int)p + 8) = 0;
